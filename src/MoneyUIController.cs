@@ -1,0 +1,7 @@
+using UnityEngine;
+public class MoneyUIController : MonoBehaviour {
+	public GUIText moneyVal;
+	public void SetMoney () {
+		this.moneyVal.text = string.Empty + GlobalInf.money;
+	}
+}
