@@ -37,8 +37,8 @@ public class ButtonController : MonoBehaviour {
 	public string animiName;
 
 	/// <summary>
-	/// Continue-offer state machine: START (enter animation) -&gt; NONE (start the countdown) -&gt;
-	/// COUNT -&gt; EXIT -&gt; end screen.
+	/// Continue-offer state machine: START (enter animation; the countdown starts once it has
+	/// ended) -&gt; COUNT -&gt; EXIT -&gt; end screen, and NONE while no offer runs.
 	/// </summary>
 	public REPAIRESTATE repaireState = REPAIRESTATE.NONE;
 	/// <summary>
@@ -335,10 +335,9 @@ public class ButtonController : MonoBehaviour {
 			endUICtl.looseHart.SetActiveRecursively(false);
 		}
 
-		// Runs every frame the offer panel's enter animation is not playing. It starts the
-		// countdown clip at time 2 and sets countnum to 2 so that one tick sounds at time 3 and
-		// another at time 4.
-		if((repaireState==REPAIRESTATE.NONE) && !repaireSence.animation.isPlaying){
+		// Runs once the offer panel's enter animation has ended. It starts the countdown clip at
+		// time 2 and sets countnum to 2 so that one tick sounds at time 3 and another at time 4.
+		if((repaireState==REPAIRESTATE.START) && !repaireSence.animation.isPlaying){
 			repaireAnimiFlag = false;
 			nums.SetActiveRecursively(true);
 			nums.animation.Play("countNum");
@@ -389,15 +388,15 @@ public class ButtonController : MonoBehaviour {
 		if(bt_Continue.isClick){
 			bt_Continue.isClick = false;
 			Platform.flurryEvent_onContinue();
-			// Continue adds 300 to money, saves it and restarts the car. Otherwise the pay screen
-			// opens, and the countdown position is kept in repaireAnimiTime.
-			if(GlobalInf.money+300>=0){
+			// Continue costs 300 coins, saves the money and restarts the car. Otherwise the pay
+			// screen opens, and the countdown position is kept in repaireAnimiTime.
+			if(GlobalInf.money-300>=0){
 				blackPix.SetActiveRecursively(false);
 				blackFlag=false;
 				repaireSence.SetActiveRecursively(false);
 				playerCar.ResetCarNow();
 				repaireState = REPAIRESTATE.NONE;
-				GlobalInf.money+=300;
+				GlobalInf.money-=300;
 				PlayerPrefs.SetInt("money",GlobalInf.money);
 				PlayerPrefs.Save();
 				AudioController.playSound(AudioName.effect_ConsumeMoney);
@@ -526,8 +525,7 @@ public class ButtonController : MonoBehaviour {
 		if(stopMoveLittleCar==false){
 			float percent;
 			if(LevelController.levelN==0){
-				// Stage 0 is not clamped, so percent can go above 1 here.
-				percent = (float)LevelController.sumDistance/LevelController.levelDistance[LevelController.levelN];
+				percent = Mathf.Clamp01((float)LevelController.sumDistance/LevelController.levelDistance[LevelController.levelN]);
 			}else if(LevelController.levelN<7){
 				percent = Mathf.Clamp01(((float)LevelController.sumDistance-LevelController.levelDistance[LevelController.levelN-1])/(LevelController.levelDistance[LevelController.levelN]-LevelController.levelDistance[LevelController.levelN-1]));
 			}else{
@@ -568,6 +566,7 @@ public class ButtonController : MonoBehaviour {
 			Invoke ("DelayDisAppearStageNum",0.5f);
 		}
 		stopMoveLittleCar=false;
+		blueFlag=false;
 	}
 	
 	public void DelayDisAppearStageNum(){

@@ -81,9 +81,8 @@ public class BuyHartController : MonoBehaviour {
         {
 
             bt_Hart0.isClick = false;
-            // Prices are stored as negative amounts added to money, so this tests whether money
-            // would go below zero.
-            if (GlobalInf.money + 250 < 0)
+            // Not enough money when paying the price would take the coins below zero.
+            if (GlobalInf.money - 250 < 0)
             {
                 // Not enough money: open the pay scene in game mode with the hart flag and hand it
                 // the end screen, then drop this dialog.
@@ -105,7 +104,7 @@ public class BuyHartController : MonoBehaviour {
                 // so the label stays right.
                 GlobalInf.hart++;
                 PlayerPrefs.SetInt("hart", GlobalInf.hart);
-                GlobalInf.money += 250;
+                GlobalInf.money -= 250;
                 endUI.moneyUI.SetMoney();
                 PlayerPrefs.SetInt("money", GlobalInf.money);
                 PlayerPrefs.Save();
@@ -129,7 +128,7 @@ public class BuyHartController : MonoBehaviour {
         if (bt_Hart1.isClick)
         {
             bt_Hart1.isClick = false;
-            if (GlobalInf.money + maxMoneyVal < 0)
+            if (GlobalInf.money - maxMoneyVal < 0)
             {
                 GameObject pay = Instantiate(Resources.Load(paySenceSource)) as GameObject;
                 payCtl = pay.GetComponent<PaySenceController>();
@@ -146,7 +145,7 @@ public class BuyHartController : MonoBehaviour {
             {
                 // Refill sets lives straight to 5 whatever the count was.
                 GlobalInf.hart = 5;
-                GlobalInf.money += maxMoneyVal;
+                GlobalInf.money -= maxMoneyVal;
                 PlayerPrefs.SetInt("hart", GlobalInf.hart);
                 PlayerPrefs.SetInt("money", GlobalInf.money);
                 PlayerPrefs.Save();
@@ -178,7 +177,7 @@ public class BuyHartController : MonoBehaviour {
         if (bt_Hart0.isClick)
         {
             bt_Hart0.isClick = false;
-            if (GlobalInf.money + 250 < 0)
+            if (GlobalInf.money - 250 < 0)
             {
                 // From the main menu the pay scene is loaded from a fixed path instead of
                 // paySenceSource.
@@ -193,7 +192,7 @@ public class BuyHartController : MonoBehaviour {
             else
             {
                 GlobalInf.hart++;
-                GlobalInf.money += 250;
+                GlobalInf.money -= 250;
                 PlayerPrefs.SetInt("hart", GlobalInf.hart);
                 PlayerPrefs.SetInt("money", GlobalInf.money);
                 PlayerPrefs.Save();
@@ -214,7 +213,7 @@ public class BuyHartController : MonoBehaviour {
         if (bt_Hart1.isClick)
         {
             bt_Hart1.isClick = false;
-            if (GlobalInf.money + maxMoneyVal < 0)
+            if (GlobalInf.money - maxMoneyVal < 0)
             {
                 GameObject paySenceObj = Instantiate(Resources.Load("UI/PaySence")) as GameObject;
                 paySence = paySenceObj.GetComponent<PaySenceController>();
@@ -227,7 +226,7 @@ public class BuyHartController : MonoBehaviour {
             else
             {
                 GlobalInf.hart = 5;
-                GlobalInf.money += maxMoneyVal;
+                GlobalInf.money -= maxMoneyVal;
                 PlayerPrefs.SetInt("hart", GlobalInf.hart);
                 PlayerPrefs.SetInt("money", GlobalInf.money);
                 PlayerPrefs.Save();
@@ -263,7 +262,7 @@ public class BuyHartController : MonoBehaviour {
             bt_Hart0.isClick = false;
             // On the car choice screen, a shortfall clicks that screen's add-money button rather
             // than opening a pay scene here.
-            if (GlobalInf.money + 250 < 0)
+            if (GlobalInf.money - 250 < 0)
             {
                 chooseCarCtl.bt_AddMoney.isClick = true;
                 chooseCarCtl.blackPix.SetActiveRecursively(false);
@@ -275,7 +274,7 @@ public class BuyHartController : MonoBehaviour {
             else
             {
                 GlobalInf.hart++;
-                GlobalInf.money += 250;
+                GlobalInf.money -= 250;
                 PlayerPrefs.SetInt("hart", GlobalInf.hart);
                 // Money is saved through the car choice controller, while hart is written here
                 // directly.
@@ -298,7 +297,7 @@ public class BuyHartController : MonoBehaviour {
         if (bt_Hart1.isClick)
         {
             bt_Hart1.isClick = false;
-            if (GlobalInf.money + maxMoneyVal < 0)
+            if (GlobalInf.money - maxMoneyVal < 0)
             {
                 chooseCarCtl.bt_AddMoney.isClick = true;
                 chooseCarCtl.blackPix.SetActiveRecursively(false);
@@ -310,7 +309,7 @@ public class BuyHartController : MonoBehaviour {
             else
             {
                 GlobalInf.hart = 5;
-                GlobalInf.money += maxMoneyVal;
+                GlobalInf.money -= maxMoneyVal;
                 PlayerPrefs.SetInt("hart", GlobalInf.hart);
                 chooseCarCtl.SaveMoney();
                 chooseCarCtl.ShowHart();

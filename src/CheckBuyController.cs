@@ -104,9 +104,8 @@ public class CheckBuyController : MonoBehaviour
             }
             else
             {
-                // For levels the test is strictly above zero, so a purchase leaving exactly zero
-                // goes to the pay scene.
-                if (GlobalInf.money + moneyNum > 0)
+                // As for items, a purchase leaving exactly zero is allowed.
+                if (GlobalInf.money + moneyNum >= 0)
                 {
                     // The level flag is set in memory and then stored by StoreDate together with
                     // the money.
@@ -136,14 +135,13 @@ public class CheckBuyController : MonoBehaviour
                 checkBuySence.SetActiveRecursively(false);
             }
         }
-        // Back and cancel do the same; bt_back is cleared only for items, so for a level it stays
-        // set.
+        // Back and cancel do the same, for items and levels alike.
         if (bt_cancel.isClick || bt_back.isClick)
         {
             bt_cancel.isClick = false;
+            bt_back.isClick = false;
             if (bType != BUYTYPE.LEVEL)
             {
-                bt_back.isClick = false;
                 chooseCarCtl.blackFlag = false;
                 chooseCarCtl.bt_OtherViewCar.isClick = false;
                 checkBuySence.SetActiveRecursively(false);

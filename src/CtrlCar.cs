@@ -42,7 +42,7 @@ public class CtrlCar : MonoBehaviour
 			tar = TARGET.LEFT;
 		else if(Input.GetKeyDown(KeyCode.D)||Input.GetKeyDown(KeyCode.RightArrow))
 			tar = TARGET.RIGHT;
-		else if(Input.GetKeyUp(KeyCode.A)||Input.GetKeyUp(KeyCode.D))
+		else if(Input.GetKeyUp(KeyCode.A)||Input.GetKeyUp(KeyCode.D)||Input.GetKeyUp(KeyCode.LeftArrow)||Input.GetKeyUp(KeyCode.RightArrow))
 			tar = TARGET.FORWARD;
 		
 		if(Input.GetKeyDown (KeyCode.W)||Input.GetKeyDown (KeyCode.UpArrow))
@@ -122,11 +122,10 @@ public class CtrlCar : MonoBehaviour
 	
 	void BrakingCar()
 	{
-		// This reads the squared speed, so the threshold of 10 below means a real speed of about
-		// 3.16, and sumDistance in Update then grows by the squared value.
-		speed = rigidbody.velocity.sqrMagnitude;
+		// The threshold of 10 compares the squared speed, so it means a real speed of about 3.16.
+		speed = rigidbody.velocity.magnitude;
 		
-		if(speed < 10)
+		if(rigidbody.velocity.sqrMagnitude < 10)
 			return;
 			// Braking is a constant backward push of twice maxAccelerate, applied only while the
 			// check above passes.
@@ -138,7 +137,7 @@ public class CtrlCar : MonoBehaviour
 	
 	void NormalState()
 	{ 
-		speed = rigidbody.velocity.sqrMagnitude;
+		speed = rigidbody.velocity.magnitude;
 		
 		// Drag stops once speed squared is 20 or less (about 4.47), so the car keeps rolling
 		// slowly.

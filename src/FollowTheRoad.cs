@@ -33,8 +33,13 @@ public class FollowTheRoad : MonoBehaviour {
 	void Start () {
 	}
 	
-	// Update is called once per frame
-	void Update () {		
+	// Drops the passed node, as newCameraMove does, so pathList[0] is always the next target.
+	void Update () {
+		if (pathList.Count > 0 && PassPathCol())
+		{
+			prePath = pathList[0];
+			pathList.RemoveAt(0);
+		}
 	}
 	
 	/// <summary>

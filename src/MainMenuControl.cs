@@ -250,6 +250,10 @@ public class MainMenuControl : MonoBehaviour {
 		if(GlobalInf.isReturnBack){
 			GlobalInf.isReturnBack=false;
 			bt_Skip=true;
+			if(PlayerPrefs.GetInt("rateFlag",0)==0){
+				rateCtl=((GameObject)Instantiate(Resources.Load("UI/Rate"))).GetComponent<RateController>();
+				rateCtl.mainCtl=this;
+			}
 		}
 		
 		ReadDate();
@@ -270,8 +274,8 @@ public class MainMenuControl : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// This resets per-run globals and reloads coins from PlayerPrefs. Here the default is 0,
-	/// unlike the default used in Awake.
+	/// This resets per-run globals and reloads coins and the other stored values from PlayerPrefs.
+	/// Here the coins' default is 0, unlike the default used in Awake.
 	/// </summary>
 	public void ReadDate(){
 		GlobalInf.wheelIndex=0;
@@ -280,8 +284,15 @@ public class MainMenuControl : MonoBehaviour {
 		GlobalInf.loadFlag=false;
 		GlobalInf.nextSence=1;
 		GlobalInf.money=PlayerPrefs.GetInt("money",0);
-		
-			}
+		GlobalInf.hart=PlayerPrefs.GetInt("hart",5);
+		GlobalInf.soundFlag=PlayerPrefs.GetInt("soundFlag",1);
+		GlobalInf.musicFlag=PlayerPrefs.GetInt("musicFlag",1);
+		GlobalInf.controlStyle=PlayerPrefs.GetInt("controlStyle",0);
+		GlobalInf.carIndex=PlayerPrefs.GetInt("carIndex",0);
+		StoreDate.GetUnLockLevel();
+		StoreDate.GetHighestScore();
+		StoreDate.GetHighestScore2();
+	}
 	
 	void Update () {
 		// Tapping to skip is only allowed while the intro plays and not on the very first launch,
