@@ -15,6 +15,11 @@ public static partial class Scenes
 		m.startSence = Obj("startSence", mt);
 		m.startSence.animation["HoleAnimi"].length = 6f;
 		m.startSence.animation["StartSenceExit"].length = 1.5f;
+		m.line = Pic("line", m.startSence.transform);
+		foreach (string n in new[] { "bt_Play", "bt_Options", "bt_MoreGames", "bt_rate" })
+			typeof(MainMenuControl).GetField(n).SetValue(m, Button<MyButton>(n, m.line.transform));
+		foreach (string n in new[] { "upCar", "downCar", "upWord", "downWord", "num3", "letterD" })
+			typeof(MainMenuControl).GetField(n).SetValue(m, Obj(n, m.startSence.transform));
 
 		// the map
 		m.chooseLevel = Obj("chooseLevel", mt);
@@ -55,7 +60,7 @@ public static partial class Scenes
 		m.chooseLevelBlackPic = Pic("chooseLevelBlackPic", map);
 
 		// the sale button with its clock
-		m.saleBtnObj = Obj("saleBtnObj", mt);
+		m.saleBtnObj = Obj("saleBtnObj", m.startSence.transform);
 		m.bt_Sale = Button<MyButton>("bt_Sale", m.saleBtnObj.transform);
 		m.hours = Text("hours", m.saleBtnObj.transform);
 		m.mins = Text("mins", m.saleBtnObj.transform);
@@ -97,9 +102,7 @@ public static partial class Scenes
 		m.levelBuyHartBlackPic.SetActiveRecursively(false);
 
 		Fill(m);
-		m.line.animation["lineEnter"].length = 1f;
-		foreach (MyButton b in new[] { m.bt_Play, m.bt_Options, m.bt_MoreGames })
-			b.gameObject.SetActiveRecursively(false);
+		m.startSence.SetActiveRecursively(false);
 	}
 
 	// ---- the menu's prefabs ----

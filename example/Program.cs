@@ -32,7 +32,7 @@ public static class Player
 			case "wait": Wait(float.Parse(w[1], CultureInfo.InvariantCulture)); break;
 			case "tap": Tap(w[1]); break;
 			case "hold": Hold(w[1], float.Parse(w[2], CultureInfo.InvariantCulture)); break;
-			case "key": Input.PressKey(Key(w[1])); Engine.Frame(); Input.ReleaseKey(Key(w[1])); Engine.Frame(); break;
+			case "key": Key(Key(w[1])); break;
 			case "keydown": Input.PressKey(Key(w[1])); Engine.Frame(); break;
 			case "keyup": Input.ReleaseKey(Key(w[1])); Engine.Frame(); break;
 			case "focus": Engine.Broadcast("OnApplicationFocus", bool.Parse(w[1])); Engine.Frame(); break;
@@ -45,6 +45,15 @@ public static class Player
 	}
 
 	static KeyCode Key(string name) { return (KeyCode)Enum.Parse(typeof(KeyCode), name); }
+
+	// A press and release: the scripts see it in the first frame, what it opens runs in the next.
+	public static void Key(KeyCode k)
+	{
+		Input.PressKey(k);
+		Engine.Frame();
+		Input.ReleaseKey(k);
+		Engine.Frame();
+	}
 
 	public static void Wait(float seconds)
 	{
@@ -76,6 +85,7 @@ public static class Player
 		Press(Centre(name));
 		Engine.Frame();
 		Release();
+		Engine.Frame();
 		Engine.Frame();
 	}
 

@@ -102,10 +102,10 @@ public static partial class Scenes
 			{
 				Component n = (Component)addComponent.MakeGenericMethod(t).Invoke(Obj(f.Name, c.transform), null);
 				if (n is MonoBehaviour) Fill(n);
-				if (n is HartUIController) ((HartUIController)n).harts = Pics("hart", n.transform, 5);
 				f.SetValue(c, n);
 			}
 		}
+		if (c is HartUIController) ((HartUIController)c).harts = Pics("hart", c.transform, 5);
 	}
 
 	static void Audio()

@@ -19,7 +19,7 @@ public class CtrlPlayerCar : MonoBehaviour {
 	public float maxSpeed = 140;
 	public float accelerate = 20;
 	public float brake = 60;
-	public float slowDown = 5;
+	public float slowDown = 1.5f;
 	public float sideSpeed = 8;
 	public float roadHalfWidth = 6;
 	public float turnSpeed = 3;

@@ -35,7 +35,7 @@ public abstract class Game
 
 	protected static void Wait(float s) { Player.Wait(s); }
 	protected static void Tap(string name) { Player.Tap(name); }
-	protected static void Key(KeyCode k) { Input.PressKey(k); Engine.Frame(); Input.ReleaseKey(k); Engine.Frame(); }
+	protected static void Key(KeyCode k) { Player.Key(k); }
 	protected static bool Shown(string name) { return Engine.Find(name) != null; }
 	protected static string Text(string name) { return Engine.Find(name).guiText.text; }
 	protected static T Get<T>() where T : Component { foreach (T c in Engine.Active<T>()) return c; return null; }
