@@ -62,7 +62,7 @@ public abstract class Game
 	}
 
 	protected static void ToGarage() { ToMenu(); Tap("bt_Play"); Wait(1.6f); }
-	protected static void ToMap() { ToGarage(); Tap("bt_Go"); }
+	protected static void ToMap() { ToGarage(); Tap("bt_Go"); Wait(0.1f); }
 	protected static void ToLevel(int level) { ToMap(); Tap("bt_chooseLevel" + level); Wait(0.6f); }
 
 	// A run of level 0, one way; the tutorial is over unless the test wants it.
@@ -79,7 +79,7 @@ public abstract class Game
 	protected static T Find<T>() where T : Component { foreach (GameObject g in Engine.Objects) if (g.GetComponent<T>() != null) return g.GetComponent<T>(); return null; }
 
 	protected static void Wait(float s) { Player.Wait(s); }
-	protected static void Tap(string name) { Player.Tap(name); }
+	protected static void Tap(string name) { Player.Tap(name); Wait(0.06f); }
 	protected static void Key(KeyCode k) { Player.Key(k); }
 	protected static bool Shown(string name) { return Engine.Find(name) != null; }
 	protected static string Text(string name) { return Engine.Find(name).guiText.text; }
