@@ -15,6 +15,12 @@ public static partial class Scenes
 		m.startSence = Obj("startSence", mt);
 		m.startSence.animation["HoleAnimi"].length = 6f;
 		m.startSence.animation["StartSenceExit"].length = 1.5f;
+		Fill(m.startSence.AddComponent<StartAnimiAudio>());
+		AnimationState intro = m.startSence.animation["HoleAnimi"];
+		intro.AddEvent(3.2f, "PlayAcc");
+		intro.AddEvent(4.4f, "StopAcc");
+		intro.AddEvent(4.5f, "PlayBrake");
+		intro.AddEvent(5f, "Play3D");
 		m.line = Pic("line", m.startSence.transform);
 		foreach (string n in new[] { "bt_Play", "bt_Options", "bt_MoreGames", "bt_rate" })
 			typeof(MainMenuControl).GetField(n).SetValue(m, Button<MyButton>(n, m.line.transform));
