@@ -2,7 +2,7 @@ using UnityEngine;
 
 public enum VERTICALSTATE { ACCELERATE, BARKING, NORMAL }
 public enum HORIZONTALSTATE { FORWARD, LEFT, RIGHT }
-public enum OPERATEMODE { AUTO, MANUAL }
+public enum OPERATEMODE { MANUAL }
 
 /// <summary>
 /// The player's car in a run. vState works the pedals, hState steers across the road; the top
@@ -11,7 +11,7 @@ public enum OPERATEMODE { AUTO, MANUAL }
 public class CtrlPlayerCar : MonoBehaviour {
 	public VERTICALSTATE vState = VERTICALSTATE.NORMAL;
 	public HORIZONTALSTATE hState = HORIZONTALSTATE.FORWARD;
-	public OPERATEMODE operateMode = OPERATEMODE.AUTO;
+	public OPERATEMODE operateMode;
 	public float speed;
 	public bool leftLimit = false;
 	public RoadInfo upRoad;
