@@ -39,6 +39,7 @@ public static class Player
 			case "platform": Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), w[1]); break;
 			case "scene": Application.LoadLevel(int.Parse(w[1])); Engine.Frame(); break;
 			case "show": Console.Write(Show()); break;
+			case "where": Console.WriteLine(Where(w[1])); break;
 			case "prefs": foreach (var kv in PlayerPrefs.All) Console.WriteLine(kv.Key + "=" + kv.Value); break;
 			default: Console.WriteLine("unknown command: " + w[0]); break;
 		}
@@ -95,6 +96,13 @@ public static class Player
 		Wait(seconds);
 		Release();
 		Engine.Frame();
+	}
+
+	static string Where(string name)
+	{
+		GameObject g = Engine.Find(name);
+		if (g == null) throw new ArgumentException("no active object named " + name);
+		return name + ": " + g.transform.position + " yaw " + g.transform.eulerAngles.y.ToString("F1", CultureInfo.InvariantCulture);
 	}
 
 	public static string Show()

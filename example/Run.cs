@@ -74,6 +74,7 @@ public static partial class Scenes
 		road.curRoad = firstRoad;
 		road.playerCar = car.gameObject;
 		road.plCar = car;
+		car.fRoad = road;
 		road.cam = cam;
 		road.cmChange = change;
 		road.camFollowCar = camFCar.gameObject;

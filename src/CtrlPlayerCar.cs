@@ -15,6 +15,7 @@ public class CtrlPlayerCar : MonoBehaviour {
 	public float speed;
 	public bool leftLimit = false;
 	public RoadInfo upRoad;
+	public FollowTheRoad fRoad;
 
 	public float maxSpeed = 140;
 	public float accelerate = 20;
@@ -46,7 +47,16 @@ public class CtrlPlayerCar : MonoBehaviour {
 		}else{
 			speed = Mathf.Max(0f, speed - slowDown*Time.deltaTime);
 		}
-		if(upRoad != null){
+		bool curvePiece = upRoad != null && (upRoad.roadType == ROADTYPE.LEFT || upRoad.roadType == ROADTYPE.RIGHT);
+		float turn = 0;
+		if(curvePiece && fRoad != null && fRoad.pathList.Count > 0 && fRoad.prePath.transform.forward != fRoad.pathList[0].transform.forward){
+			// On a turn the car goes round the road follower's circle, heading along this frame's chord.
+			fRoad.CalCirclePoint(fRoad.prePath, fRoad.pathList[0]);
+			turn = upRoad.roadType == ROADTYPE.RIGHT ? 1 : -1;
+			Vector3 fromCentre = transform.position - fRoad.circlePoint;
+			fromCentre.y = 0;
+			transform.forward = Quaternion.Euler(0, turn*(90 + speed*Time.deltaTime/2/fromCentre.magnitude*Mathf.Rad2Deg), 0)*fromCentre;
+		}else if(upRoad != null && !curvePiece){
 			transform.rotation = Quaternion.Lerp(transform.rotation, upRoad.transform.rotation, Time.deltaTime*turnSpeed);
 		}
 		Vector3 move = transform.forward*speed*Time.deltaTime;
@@ -56,7 +66,12 @@ public class CtrlPlayerCar : MonoBehaviour {
 			move += transform.right*sideSpeed*Time.deltaTime;
 		}
 		transform.position += move;
-		if(upRoad != null){
+		if(turn != 0){
+			Vector3 fromCentre = transform.position - fRoad.circlePoint;
+			fromCentre.y = 0;
+			float r = fromCentre.magnitude;
+			transform.position -= fromCentre/r*(r - Mathf.Clamp(r, fRoad.circleLength - roadHalfWidth, fRoad.circleLength + roadHalfWidth));
+		}else if(upRoad != null && !curvePiece){
 			Vector3 off = transform.position - upRoad.transform.position;
 			float side = Vector3.Dot(off, upRoad.transform.right);
 			transform.position -= upRoad.transform.right*(side - Mathf.Clamp(side, -roadHalfWidth, roadHalfWidth));

@@ -11,36 +11,54 @@ public class CameraTests : Game
 		return g;
 	}
 
-	[Fact]
-	public void TheRoadCameraDropsPassedNodesAndChangesRigAndWallsByRoadType()
+	// Drives as a player watching the speedometer: the pedal in short presses, under the traffic's speed.
+	static void Drive(CtrlPlayerCar car, System.Func<bool> there)
 	{
+		while (!there())
+			if (car.speed < 10) Player.Hold("bt_accelate", 0.2f);
+			else Wait(0.2f);
+	}
+
+	[Fact]
+	public void TheCarGoesRoundTheTurnAndTheRoadCameraFollowsIt()
+	{
+		PlayerPrefs.SetInt("controlStyle", 1);
 		ToRun();
 		FollowTheRoad road = Get<FollowTheRoad>();
 		FollowTheRoadCol col = Get<FollowTheRoadCol>();
-		Car(new Vector3(0, 0, 70));
+		CtrlPlayerCar car = Get<CtrlPlayerCar>();
+		Transform at = car.transform, cam = road.cam.transform;
+		Drive(car, () => at.position.z > 70);
 		Assert.Equal(new Vector3(0, 0, 50), road.prePath.transform.position);
 		Assert.Equal(100, road.pathList[0].transform.position.z);
-		Car(new Vector3(0, 0, 299));
+		Drive(car, () => at.position.z > 300);
 		Assert.Equal(-7.2f, col.leftWall.transform.localPosition.x);
 		Assert.Equal(7.2f, col.rightWall.transform.localPosition.x);
-		Car(new Vector3(0, 0, 401));
+		Drive(car, () => at.position.z > 402);
 		Assert.Equal(13.6f, col.rightWall.transform.localPosition.x);
-		Assert.Equal(road.camFollowRoad.transform, road.cam.transform.parent);
-		Car(new Vector3(0, 0, 999));
-		Assert.Equal(road.camFollowCar.transform, road.cam.transform.parent);
+		Assert.Equal(road.camFollowRoad.transform, cam.parent);
+		Drive(car, () => at.position.z > 1000);
+		Assert.Equal(road.camFollowCar.transform, cam.parent);
 		Assert.True(road.cmChange.enabled);
-		Car(new Vector3(14.6f, 0, 1035.4f));
-		Assert.InRange(road.transform.position.x, 14, 15);
-		Assert.InRange(road.transform.eulerAngles.y, 40, 50);
-		Car(new Vector3(51, 0, 1050));
-		Assert.Equal(road.camFollowRoad.transform, road.cam.transform.parent);
+		Drive(car, () => at.position.x > 14);
+		Vector3 centre = new Vector3(50, 0, 1000);
+		Assert.InRange((at.position - centre).magnitude, 49, 51);
+		Assert.InRange(at.eulerAngles.y, 40, 50);
+		Assert.InRange((road.transform.position - at.position).magnitude, 0, 1);
+		Player.Hold("bt_right", 0.5f);
+		Assert.InRange((at.position - centre).magnitude, 45, 47);
+		Drive(car, () => at.position.x > 100);
+		Assert.InRange(at.position.z, 1044, 1050);
+		Assert.Equal(90, at.eulerAngles.y, 1);
+		Assert.Equal(road.camFollowRoad.transform, cam.parent);
 		Assert.Equal(90, road.pathList[0].transform.eulerAngles.y, 1);
-	}
-
-	static void Car(Vector3 at)
-	{
-		Get<CtrlPlayerCar>().transform.position = at;
-		Wait(0.5f);
+		Drive(car, () => at.position.x > 260);
+		Assert.Equal("road13", car.upRoad.name);
+		Assert.InRange((cam.position - at.position).magnitude, 0, 20);
+		LevelController.sumDistance = 2500;
+		Wait(0.02f);
+		Assert.True(car.upRoad.bluePix.activeSelf);
+		Assert.False(Engine.Find("road10").GetComponent<RoadInfo>().bluePix.activeSelf);
 	}
 
 	[Fact]
