@@ -9,6 +9,7 @@ public static class Program
 	{
 		Scenes.Register();
 		Engine.LoadScene(0);
+		Engine.Frame(); // scene 0's first frame runs before any input, as on the device
 		string line;
 		while (!Application.isQuitting && (line = Console.ReadLine()) != null)
 		{

@@ -19,7 +19,7 @@ public static partial class Scenes
 			piece.transform.eulerAngles = new Vector3(0, i >= 10 ? 90 : 0, 0);
 			piece.bluePix.SetActiveRecursively(false);
 			if (first == null) first = piece;
-			GameObject col = Obj("loadPathCol" + i, piece.transform, at);
+			GameObject col = Obj("loadPathCol" + i, piece.transform);
 			col.layer = LayerMask.NameToLayer("LoadPathCol");
 			Collider c = col.AddComponent<Collider>();
 			c.isTrigger = true;
@@ -27,7 +27,7 @@ public static partial class Scenes
 			col.AddComponent<LoadPathCol>().road = piece;
 			for (int k = 0; k < (i == 10 ? 1 : 2); k++)
 			{
-				GameObject node = Obj("path" + nodes.Count, piece.transform, at + (alongX ? new Vector3(50 * k, 0, 0) : new Vector3(0, 0, 50 * k)));
+				GameObject node = Obj("path" + nodes.Count, piece.transform, new Vector3(0, 0, 50 * k));
 				node.transform.eulerAngles = new Vector3(0, alongX ? 90 : 0, 0);
 				nodes.Add(node);
 			}
@@ -117,13 +117,20 @@ public static partial class Scenes
 		Transform ui = bc.gameUI.transform;
 		foreach (string n in new[] { "bt_accelate", "bt_barking", "bt_left", "bt_right" })
 			typeof(ButtonController).GetField(n).SetValue(bc, Button<GameButton>(n, ui));
+		// each pedal's and side button's pictures go with it; the HUD's others with the HUD
+		string[] pics = { "accPic", "accTouchPic", "brakePic", "brakeTouchPic", "leftPic", "leftTouchPic", "rightPic", "rightTouchPic" };
+		GameButton[] under = { bc.bt_accelate, bc.bt_barking, bc.bt_left, bc.bt_right };
+		for (int i = 0; i < pics.Length; i++)
+			typeof(ButtonController).GetField(pics[i]).SetValue(bc, Pic(pics[i], under[i / 2].transform));
+		foreach (string n in new[] { "brakPic", "leftArrow", "rightArrow", "passLvAnimi" })
+			typeof(ButtonController).GetField(n).SetValue(bc, Pic(n, ui));
 		foreach (string n in new[] { "bt_Pause", "changeView" })
 			typeof(ButtonController).GetField(n).SetValue(bc, Button<MyButton>(n, ui));
 		bc.level = Text("level", ui);
 		bc.level.text = "1";
 		bc.blueLine = Pic("blueLine", ui).guiTexture;
 		bc.littleCar = Pic("littleCar", ui);
-		GameObject stage = Obj("stageNum", ui);
+		GameObject stage = Obj("stageNum", bc.transform);
 		bc.changeStageNum = Obj("changeStageNum", stage.transform);
 		bc.changeStageNum.AddComponent<GUIText>();
 		bc.pauseSence = Obj("pauseSence", bc.transform);
@@ -140,6 +147,7 @@ public static partial class Scenes
 		bc.optSource = "UI/Options";
 		bc.courseSource = "UI/Course";
 		Fill(bc);
+		stage.SetActiveRecursively(false);
 		foreach (NUM n in new[] { NUM.SPEED, NUM.DISTANCE, NUM.SCORE })
 		{
 			PrintSpeedGUI p = Obj(n + "Gauge", ui).AddComponent<PrintSpeedGUI>();

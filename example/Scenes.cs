@@ -31,11 +31,12 @@ public static partial class Scenes
 
 	// ---- helpers ----
 
+	// A new object at local position at under parent, as a scene file places it.
 	public static GameObject Obj(string name, Transform parent, Vector3 at = default(Vector3))
 	{
 		GameObject g = new GameObject(name);
-		g.transform.position = at;
 		if (parent != null) g.transform.parent = parent;
+		g.transform.localPosition = at;
 		return g;
 	}
 

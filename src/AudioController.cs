@@ -19,8 +19,12 @@ public class AudioController : MonoBehaviour {
 	public AudioSource effect_UpgradeValue;
 	public AudioSource music_Menu;
 
+	// Each scene's sounds start at the stored volumes, with none paused.
 	void Awake(){
 		adCtl = this;
+		paused.Clear();
+		setEffectVolume(PlayerPrefs.GetInt("soundVal", 100)/100f);
+		setMusicVolume(PlayerPrefs.GetInt("musicVal", 100)/100f);
 	}
 
 	static AudioSource Source(AudioName name){

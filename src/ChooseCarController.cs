@@ -216,6 +216,10 @@ public class ChooseCarController : MonoBehaviour {
 			pay.chooseCarCtl = this;
 			return;
 		}
+		// Lives are bought only while they are below 5; otherwise the click is cleared.
+		if(bt_AddHart.isClick && GlobalInf.hart >= 5){
+			bt_AddHart.isClick = false;
+		}
 		if(bt_AddHart.isClick){
 			bt_AddHart.isClick = false;
 			blackFlag = true;

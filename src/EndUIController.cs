@@ -87,9 +87,12 @@ public class EndUIController : MonoBehaviour {
 				OpenBuyHart();
 			}
 		}
+		// Lives are bought only while they are below 5.
 		if(bt_addHart.isClick){
 			bt_addHart.isClick = false;
-			OpenBuyHart();
+			if(GlobalInf.hart < 5){
+				OpenBuyHart();
+			}
 		}
 		if(bt_map.isClick){
 			bt_map.isClick = false;

@@ -69,6 +69,9 @@ public class GarageTests : Game
 		Assert.False(Shown("bt_yes"));
 		Assert.True(Shown("lockCarPic"));
 		Tap("bt_AddHart");
+		Assert.False(Shown("bt_Hart0"));
+		GlobalInf.hart = 4;
+		Tap("bt_AddHart");
 		Assert.True(Shown("bt_Hart0"));
 		Tap("bt_CloseBuyHart");
 		Tap("bt_AddMoney");
@@ -80,7 +83,10 @@ public class GarageTests : Game
 	{
 		PlayerPrefs.SetInt("highestScore0", 1234);
 		PlayerPrefs.SetInt("highestScore2_0", 99);
-		ToLevel(0);
+		ToMap();
+		Assert.NotEqual(Engine.Find("bt_chooseLevel0").transform.position, Engine.Find("bt_chooseLevel1").transform.position);
+		Tap("bt_chooseLevel0");
+		Wait(0.6f);
 		Assert.Equal("1234", Text("bestScore"));
 		Assert.Equal("99", Text("bestScoreTwo"));
 		Assert.True(Shown("bt_OneWay"));

@@ -7,7 +7,9 @@ public class MenuTests : Game
 	[Fact]
 	public void TheFirstLaunchPlaysTheWholeIntroStartsTheSaleAndShowsNoAd()
 	{
-		Wait(0.5f);
+		Wait(0.1f);
+		Assert.Equal(1, Application.loadedLevel);
+		Wait(0.4f);
 		Tap("blackScreen");
 		Wait(1);
 		Assert.False(Shown("bt_Play"));
@@ -138,27 +140,32 @@ public class MenuTests : Game
 		Assert.Equal(0.25f, AudioController.adCtl.effect_BtnGo.volume, 3);
 	}
 
+	static void BackFromRun()
+	{
+		Wait(0.1f);
+		Tap("bt_Pause");
+		Tap("bt_Main");
+		Wait(0.2f);
+	}
+
 	[Fact]
 	public void TheRatePopupAsksOnceBackFromARun()
 	{
-		ToMenu();
-		Tap("bt_rate");
-		GlobalInf.isReturnBack = true;
-		Application.LoadLevel(1);
-		Wait(0.1f);
+		ToRun();
+		BackFromRun();
 		Assert.True(Shown("bt_later"));
 		Tap("bt_later");
 		Assert.False(Shown("bt_later"));
-		GlobalInf.isReturnBack = true;
-		Application.LoadLevel(1);
-		Wait(0.1f);
+		Application.LoadLevel(2);
+		BackFromRun();
 		Tap("bt_Rate");
 		Assert.Equal(1, PlayerPrefs.GetInt("rateFlag"));
-		Assert.Equal(2, Logged("rating"));
-		GlobalInf.isReturnBack = true;
-		Application.LoadLevel(1);
-		Wait(0.1f);
+		Assert.Equal(1, Logged("rating"));
+		Application.LoadLevel(2);
+		BackFromRun();
 		Assert.False(Shown("bt_later"));
+		Tap("bt_rate");
+		Assert.Equal(2, Logged("rating"));
 	}
 
 	[Fact]

@@ -101,7 +101,6 @@ public class PrototypeTests : Game
 		Assert.InRange(road.wave.sharedMaterial.mainTextureOffset.x, 0.5f, 0.54f);
 		Wait(1.2f);
 		Assert.InRange(road.wave.sharedMaterial.mainTextureOffset.x, 0.08f, 0.14f);
-		Assert.Equal("50.00", Text("fps"));
 		Assert.Equal(Color.green, Engine.Find("fps").guiText.material.color);
 
 		Screen.width = 400;

@@ -38,9 +38,12 @@ public class RunTests : Game
 	{
 		ToRun();
 		Assert.False(Shown("bt_left"));
+		Assert.False(Shown("leftPic"));
 		PlayerPrefs.SetInt("controlStyle", 1);
 		Application.LoadLevel(2);
 		Wait(0.1f);
+		Assert.True(Shown("leftPic"));
+		Assert.False(Shown("leftTouchPic"));
 		Player.Hold("bt_right", 0.5f);
 		Assert.InRange(Car.transform.position.x, 3.5f, 4.5f);
 		Player.Hold("bt_left", 0.25f);
@@ -52,8 +55,10 @@ public class RunTests : Game
 	{
 		ToRun();
 		RoadInfo road = Car.upRoad;
+		Assert.False(Shown("changeStageNum"));
 		LevelController.sumDistance = 1500;
 		Wait(0.02f);
+		Assert.Equal("2", Text("changeStageNum"));
 		Assert.InRange(Engine.Find("littleCar").transform.localPosition.x, 0.14f, 0.15f);
 		Assert.True(road.bluePix.activeSelf);
 		Assert.Equal("2", Text("level"));
@@ -148,6 +153,29 @@ public class RunTests : Game
 	}
 
 	[Fact]
+	public void ARunsSoundsTakeTheStoredVolumesAndANewRunResumesNoneOfTheLast()
+	{
+		PlayerPrefs.SetInt("soundVal", 40);
+		Money(300);
+		ToRun();
+		AudioController audio = Get<AudioController>();
+		Assert.Equal(0.4f, audio.effect_ConsumeMoney.volume, 3);
+		Crash();
+		Wait(2);
+		Tap("bt_Continue");
+		Tap("bt_Pause");
+		Assert.False(audio.effect_ConsumeMoney.isPlaying);
+		Tap("bt_Main");
+		Wait(0.2f);
+		Application.LoadLevel(2);
+		Wait(0.1f);
+		Tap("bt_Pause");
+		Tap("bt_Resume");
+		Wait(1);
+		Assert.False(audio.effect_ConsumeMoney.isPlaying);
+	}
+
+	[Fact]
 	public void ShortOfCoinsTheShopPausesTheCountdownWhoseEndShowsTheEndScreen()
 	{
 		Money(299);
@@ -178,6 +206,7 @@ public class RunTests : Game
 		Wait(6);
 		Assert.Equal("800", Text("distanceNum"));
 		Assert.True(Shown("newRecord"));
+		Assert.False(Shown("accPic"));
 		Assert.Equal(int.Parse(Text("scoreNum")), PlayerPrefs.GetInt("highestScore0"));
 		Tap("bt_retry");
 		Wait(0.1f);
@@ -187,6 +216,10 @@ public class RunTests : Game
 		Money(300);
 		Crash();
 		Wait(6);
+		GlobalInf.hart = 5;
+		Tap("bt_addHart");
+		Assert.False(Shown("bt_Hart0"));
+		GlobalInf.hart = 0;
 		Tap("bt_retry");
 		Assert.True(Shown("bt_Hart0"));
 		Tap("bt_Hart0");
