@@ -18,8 +18,8 @@ public class AccelerateGUI : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// On Android only touch 0 counts; pressing starts the action and lifting inside the button
-		// clears it.
+		// On Android only touch 0 counts; pressing starts the action and lifting or cancelling it
+		// anywhere clears it.
 		if (Application.platform == RuntimePlatform.Android) 
 		{
 			if (Input.touchCount > 0)
@@ -39,9 +39,9 @@ public class AccelerateGUI : MonoBehaviour {
 			{
 				Touch touch = Input.GetTouch(0);
 				
-				if (touch.phase == TouchPhase.Ended)
+				if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 				{
-					if (rc.Contains(Input.GetTouch(0).position))
+					if (playerCar.vState == VERTICALSTATE.ACCELERATE)
 					{
                         playerCar.vState = VERTICALSTATE.NORMAL;
 					}
@@ -49,13 +49,12 @@ public class AccelerateGUI : MonoBehaviour {
 			}
 		}else {
 			
-			// With a mouse the state is set each frame the button is held and reset on release
-			// over the button.
+			// With a mouse the state is set each frame the button is held and reset on release.
 			if (rc.Contains(Input.mousePosition) && Input.GetMouseButton(0))
 			{
                 playerCar.vState = VERTICALSTATE.ACCELERATE;
 			}
-			if (rc.Contains(Input.mousePosition) && Input.GetMouseButtonUp(0))
+			if (playerCar.vState == VERTICALSTATE.ACCELERATE && Input.GetMouseButtonUp(0))
 			{
                 playerCar.vState = VERTICALSTATE.NORMAL;
 			}

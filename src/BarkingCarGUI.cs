@@ -38,9 +38,9 @@ public class BarkingCarGUI : MonoBehaviour {
 			{
 				Touch touch = Input.GetTouch(0);
 				
-				if (touch.phase == TouchPhase.Ended)
+				if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 				{
-					if (rc.Contains(Input.GetTouch(0).position))
+					if (playerCar.vState == VERTICALSTATE.BARKING)
 					{
 						playerCar.vState = VERTICALSTATE.NORMAL;
 					}

@@ -105,13 +105,14 @@ public class CtrlCar : MonoBehaviour
 	{	
 		speed = rigidbody.velocity.magnitude;
 		
-		// Below 10 m/s the speed is clamped to 10, so the curve is sampled at no less than
-		// 10/maxSpeed and a standing car still gets a push.
-		if(speed < 10)
-			speed = 10;
+		// Below 10 m/s the curve is sampled at 10/maxSpeed, so a standing car still gets a push;
+		// speed itself stays the real one for sumDistance.
+		float sample = speed;
+		if(sample < 10)
+			sample = 10;
 		// The curve maps the fraction of maxSpeed to a factor on twice maxAccelerate; with
 		// maxSpeed 50 and speed 25 it is sampled at 0.5.
-		accelerateSpeed =curve.Evaluate(speed/maxSpeed)*maxAccelerate*2;
+		accelerateSpeed =curve.Evaluate(sample/maxSpeed)*maxAccelerate*2;
 		
 		
 		// Force is multiplied by mass, so accelerateSpeed acts as an acceleration whatever the

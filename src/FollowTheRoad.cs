@@ -43,13 +43,12 @@ public class FollowTheRoad : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// True once this object is ahead of the first path node, measured against the node's position
-	/// direction from the world origin.
+	/// True once this object is ahead of the first path node, measured along the node's heading.
 	/// </summary>
 	public bool PassPathCol() {
 		Vector3 dir = transform.position - pathList[0].transform.position;
 
-		float result = Vector3.Dot(dir.normalized, pathList[0].transform.position.normalized);
+		float result = Vector3.Dot(dir.normalized, pathList[0].transform.forward);
 
 		if (result > 0)
 		{

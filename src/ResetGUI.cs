@@ -35,8 +35,8 @@ public class ResetGUI : MonoBehaviour {
 				}
 			}
 		}else {
-			// With a mouse, reset runs on every frame the button is held.
-			if (rc.Contains(Input.mousePosition) && Input.GetMouseButton(0))
+			// With a mouse, reset runs once per press, as a touch's Began does.
+			if (rc.Contains(Input.mousePosition) && Input.GetMouseButtonDown(0))
 			{
 				gameController.ResetGame();
 			}

@@ -67,7 +67,7 @@ public class newCameraMove : MonoBehaviour {
         // passed.
         Vector3 dir = transform.position + rigidbody.velocity * Time.deltaTime - pathList[0].transform.position;
         
-        float result = Vector3.Dot(dir.normalized, pathList[0].transform.position.normalized);
+        float result = Vector3.Dot(dir.normalized, pathList[0].transform.forward);
 
         if (result > 0)
         {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -62,10 +63,18 @@ public class CameraTests : Game
 	}
 
 	[Fact]
-	public void BothFollowersFindTheTurnsCentreAndRadius()
+	public void BothFollowersFindTheTurnsCentreAndRadiusAndPassANodeAlongItsHeading()
 	{
 		FollowTheRoad road = new GameObject("road").AddComponent<FollowTheRoad>();
 		newCameraMove move = new GameObject("move").AddComponent<newCameraMove>();
+		move.gameObject.AddComponent<Rigidbody>();
+		road.pathList = move.pathList = new List<GameObject> { Node(new Vector3(100, 0, 0), 0) };
+		foreach (float z in new[] { -5f, 5f })
+		{
+			road.transform.position = move.transform.position = new Vector3(100, 0, z);
+			Assert.Equal(z > 0, road.PassPathCol());
+			Assert.Equal(z > 0, move.PassPathCol());
+		}
 		GameObject from = Node(Vector3.zero, 0);
 		foreach (float side in new[] { 1f, -1f })
 		{

@@ -69,6 +69,12 @@ public class PrototypeTests : Game
 		Application.platform = RuntimePlatform.WindowsPlayer;
 		Player.Hold("accelerate", 0.1f);
 		Assert.Equal(VERTICALSTATE.NORMAL, car.vState);
+		Input.PressMouse(new Vector3(700, 50, 0));
+		Wait(0.04f);
+		Input.mousePosition = new Vector3(400, 240, 0);
+		Input.ReleaseMouse();
+		Wait(0.04f);
+		Assert.Equal(VERTICALSTATE.NORMAL, car.vState);
 		Assert.True(car.speed > 0);
 		Player.Tap("reset");
 		Wait(0.04f);
