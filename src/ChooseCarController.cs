@@ -216,18 +216,17 @@ public class ChooseCarController : MonoBehaviour {
 			pay.chooseCarCtl = this;
 			return;
 		}
-		// Lives are bought only while they are below 5; otherwise the click is cleared.
-		if(bt_AddHart.isClick && GlobalInf.hart >= 5){
-			bt_AddHart.isClick = false;
-		}
+		// Lives are bought only while they are below 5.
 		if(bt_AddHart.isClick){
 			bt_AddHart.isClick = false;
-			blackFlag = true;
-			blackPix.SetActiveRecursively(true);
-			BuyHartController buyHart = ((GameObject)Instantiate(Resources.Load(buyHartSource))).GetComponent<BuyHartController>();
-			buyHart.inGame = false;
-			buyHart.chooseCarCtl = this;
-			return;
+			if(GlobalInf.hart < 5){
+				blackFlag = true;
+				blackPix.SetActiveRecursively(true);
+				BuyHartController buyHart = ((GameObject)Instantiate(Resources.Load(buyHartSource))).GetComponent<BuyHartController>();
+				buyHart.inGame = false;
+				buyHart.chooseCarCtl = this;
+				return;
+			}
 		}
 		if(bt_Go.isClick){
 			bt_Go.isClick = false;
