@@ -76,7 +76,6 @@ public abstract class Game
 
 	protected static void Money(int coins) { GlobalInf.money = coins; PlayerPrefs.SetInt("money", coins); }
 	protected static int Logged(string call) { return Log.FindAll(l => l.StartsWith("android: " + call)).Count; }
-	protected static T Find<T>() where T : Component { foreach (GameObject g in Engine.Objects) if (g.GetComponent<T>() != null) return g.GetComponent<T>(); return null; }
 
 	protected static void Wait(float s) { Player.Wait(s); }
 	protected static void Tap(string name) { Player.Tap(name); Wait(0.06f); }

@@ -29,8 +29,6 @@ namespace UnityEngine
 			return true;
 		}
 		public void Stop() { foreach (AnimationState s in states.Values) s.enabled = false; }
-		public void Stop(string name) { this[name].enabled = false; }
-		public bool IsPlaying(string name) { return this[name].enabled; }
 		public bool isPlaying { get { foreach (AnimationState s in states.Values) if (s.enabled) return true; return false; } }
 
 		internal void Advance(float dt)
@@ -164,7 +162,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public float volume = 1, length = 1, time;
-		public bool loop, mute;
+		public bool loop;
 		bool playing, paused;
 		public bool isPlaying { get { return playing && !paused; } }
 		public void Play() { if (paused) paused = false; else { playing = true; time = 0; } }

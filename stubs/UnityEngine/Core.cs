@@ -104,8 +104,6 @@ namespace UnityEngine
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
 	}
 
 	public class Component : Object
@@ -119,8 +117,6 @@ namespace UnityEngine
 		public GUIText guiText { get { return go.guiText; } }
 		public Camera camera { get { return go.camera; } }
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
-		public Renderer renderer { get { return go.renderer; } }
-		public Collider collider { get { return go.collider; } }
 		public void SendMessage(string method, object arg = null) { go.SendMessage(method, arg); }
 	}
 
@@ -143,7 +139,6 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Pending { target = this, method = methodName, due = Time.time + time }); }
-		public void CancelInvoke() { Engine.invokes.RemoveAll(p => p.target == this); }
 	}
 
 	public sealed class Transform : Component
@@ -173,7 +168,6 @@ namespace UnityEngine
 			foreach (Transform t in children) t.Collect(into);
 		}
 
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int i) { return children[i]; }
 
 		public Vector3 lossyScale { get { return par == null ? localScale : Vector3.Scale(par.lossyScale, localScale); } }
@@ -199,7 +193,6 @@ namespace UnityEngine
 			Vector3 s = lossyScale, l = Quaternion.Inverse(rotation) * (p - position);
 			return new Vector3(l.x / s.x, l.y / s.y, l.z / s.z);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 		public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
 		public void LookAt(Transform target) { rotation = Quaternion.LookRotation(target.position - position, Vector3.up); }
