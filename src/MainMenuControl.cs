@@ -112,7 +112,7 @@ public class MainMenuControl : MonoBehaviour {
 	public GUIText hours;
 	public GUIText mins;
 	public int t;
-	int uu;
+	int timePart;
 	
 	public SaleController saleCtl;
 	
@@ -1062,18 +1062,18 @@ public class MainMenuControl : MonoBehaviour {
 	public void SetSaleTime(){
 		t=Platform.getRemainSaleTime();
 		if(t!=-1){
-			uu=t/3600;
-			if(uu<10){
-				hours.text="0"+uu;
+			timePart=t/3600;
+			if(timePart<10){
+				hours.text="0"+timePart;
 			}else{
-				hours.text=""+uu;
+				hours.text=""+timePart;
 			}
 			
-			uu=(t/60)%60;
-			if(uu<10){
-				mins.text="0"+uu;
+			timePart=(t/60)%60;
+			if(timePart<10){
+				mins.text="0"+timePart;
 			}else{
-				mins.text=""+uu;
+				mins.text=""+timePart;
 			}
 		}
 	}

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 public class RoadMove : MonoBehaviour {
-	private float random = 0;
-	private float xx = 0;
+	private float step = 0;
+	private float offset = 0;
 	public float speed;
 	public Renderer wave;
 	void Start () {
@@ -11,11 +11,11 @@ public class RoadMove : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		random = speed * Time.deltaTime;
-		xx += random;
-		if(xx > 1){
-			xx -= 1;
+		step = speed * Time.deltaTime;
+		offset += step;
+		if(offset > 1){
+			offset -= 1;
 		}
-		wave.sharedMaterial.mainTextureOffset = new Vector2(xx,0);
+		wave.sharedMaterial.mainTextureOffset = new Vector2(offset,0);
 	}
 }
