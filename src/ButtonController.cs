@@ -525,11 +525,11 @@ public class ButtonController : MonoBehaviour {
 		if(stopMoveLittleCar==false){
 			float percent;
 			if(LevelController.levelN==0){
-				percent = Mathf.Clamp01((float)LevelController.sumDistance/LevelController.levelDistance[LevelController.levelN]);
+				percent = Mathf.Clamp01(LevelController.sumDistance/LevelController.levelDistance[LevelController.levelN]);
 			}else if(LevelController.levelN<7){
-				percent = Mathf.Clamp01(((float)LevelController.sumDistance-LevelController.levelDistance[LevelController.levelN-1])/(LevelController.levelDistance[LevelController.levelN]-LevelController.levelDistance[LevelController.levelN-1]));
+				percent = Mathf.Clamp01((LevelController.sumDistance-LevelController.levelDistance[LevelController.levelN-1])/(LevelController.levelDistance[LevelController.levelN]-LevelController.levelDistance[LevelController.levelN-1]));
 			}else{
-				percent = Mathf.Clamp01((float)LevelController.sumDistance/5000-(int)LevelController.sumDistance/5000);
+				percent = Mathf.Clamp01(LevelController.sumDistance/5000-(int)LevelController.sumDistance/5000);
 			}
 			// Movement stops at 99% until ChangeLevel clears stopMoveLittleCar. The blue road
 			// picture is set once, at 98%.

@@ -47,7 +47,7 @@ public class CamChangeTar : MonoBehaviour {
 	void LateUpdate () {
 		// With sumNum at 30, count 15 gives ratio 0.5; setSwitchTime must run first or the
 		// division is by zero.
-		float ratio = (float)count / (float)sumNum;
+		float ratio = (float)count / sumNum;
 		
 		transform.localPosition = Vector3.Lerp(startPos, Vector3.zero, ratio);
 		transform.localRotation = Quaternion.Lerp(startRotation, Quaternion.identity, ratio);

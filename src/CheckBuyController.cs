@@ -265,19 +265,19 @@ public class CheckBuyController : MonoBehaviour
 					chooseCarCtl.carList.car.speedVal = chooseCarCtl.carList.car.speed[chooseCarCtl.carList.car.speedLevel];
                     // The percent is the previous level's value over the new one; speeds 40 then
                     // 50 give 0.8.
-                    chooseCarCtl.upSpeedPercent = (float)(chooseCarCtl.carList.car.speed[chooseCarCtl.carList.car.speedLevel - 1]) / (float)(chooseCarCtl.carList.car.speed[chooseCarCtl.carList.car.speedLevel]);
+                    chooseCarCtl.upSpeedPercent = (float)chooseCarCtl.carList.car.speed[chooseCarCtl.carList.car.speedLevel - 1] / chooseCarCtl.carList.car.speed[chooseCarCtl.carList.car.speedLevel];
                     Platform.flurryEvent_onHandlingBuy(chooseCarCtl.carList.index, 0);
 					break;
 				case 1:
 					chooseCarCtl.carList.car.shiftLevel++;
 					chooseCarCtl.carList.car.shiftVal = chooseCarCtl.carList.car.shift[chooseCarCtl.carList.car.shiftLevel];
-					chooseCarCtl.upShiftPercent = (float)(chooseCarCtl.carList.car.shift[chooseCarCtl.carList.car.shiftLevel - 1]) / (float)(chooseCarCtl.carList.car.shift[chooseCarCtl.carList.car.shiftLevel]);
+					chooseCarCtl.upShiftPercent = (float)chooseCarCtl.carList.car.shift[chooseCarCtl.carList.car.shiftLevel - 1] / chooseCarCtl.carList.car.shift[chooseCarCtl.carList.car.shiftLevel];
                     Platform.flurryEvent_onHandlingBuy(chooseCarCtl.carList.index, 1);
 					break;
 				case 2:
 					chooseCarCtl.carList.car.brakeLevel++;
 					chooseCarCtl.carList.car.brakeVal = chooseCarCtl.carList.car.braking[chooseCarCtl.carList.car.brakeLevel];
-					chooseCarCtl.upBrakePercent = (float)(chooseCarCtl.carList.car.braking[chooseCarCtl.carList.car.brakeLevel - 1]) / (float)(chooseCarCtl.carList.car.braking[chooseCarCtl.carList.car.brakeLevel]);
+					chooseCarCtl.upBrakePercent = (float)chooseCarCtl.carList.car.braking[chooseCarCtl.carList.car.brakeLevel - 1] / chooseCarCtl.carList.car.braking[chooseCarCtl.carList.car.brakeLevel];
                     Platform.flurryEvent_onHandlingBuy(chooseCarCtl.carList.index, 2);
 					break;
 				}
