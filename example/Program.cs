@@ -1,4 +1,4 @@
-// The player: starts scene 0 and runs the typed commands of LAYOUT.md, one a line.
+// The player: starts scene 0 and runs the typed commands that the README lists, one a line.
 using System;
 using System.Globalization;
 using UnityEngine;
